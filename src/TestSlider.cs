@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class TestSlider : MonoBehaviour
+{
+    public TestSlider()
+    {
+    }
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+        GameObject var_Temp = GameObject.Find("UI Root/Slider");
+        UISlider slider = var_Temp.GetComponent<UISlider>();
+        // Lerp clamps time to 0..1: 0.5 s gives 0.5, then 1 from one second on.
+        slider.value = Mathf.Lerp(0, 1f, Time.time);
+    }
+}
