@@ -11,7 +11,7 @@ public static class Host {
 		return o;
 	}
 	
-	public static GameUI Load()
+	static GameUI Load()
 	{
 		GameObject shark = new GameObject("Shark"){tag = "Player"}, croco = new GameObject("Croco"){tag = "Player2"};
 		foreach(GameObject prefab in new GameObject[]{shark, croco})
@@ -51,7 +51,7 @@ public static class Host {
 	}
 	
 	// Frames of 0.02 s, until a level load empties the scene.
-	public static void Play(float seconds)
+	static void Play(float seconds)
 	{
 		for(int i = 0; i < Math.Round(seconds / 0.02f) && GameObject.scene.Count > 0; i++)
 		{

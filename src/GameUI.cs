@@ -123,6 +123,7 @@ public class GameUI : MonoBehaviour {
 		//监听键盘按下ESC/Home键
           if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Home))
           {
+			Time.timeScale = 1;
 			Application.LoadLevel(0);
           }
 	

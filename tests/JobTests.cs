@@ -48,14 +48,14 @@ public class JobTests {
 	}
 	
 	[Theory]
-	[InlineData(6, "newhigh", 6)]
-	[InlineData(5, "timeup", 5)]
-	public void GameOver(int score, string sprite, int saved)
+	[InlineData(6, "newhigh")]
+	[InlineData(5, "timeup")]
+	public void GameOver(int score, string sprite)
 	{
 		PlayerPrefs.SetInt("highScore", 5);
 		Assert.Equal("Time=00:00 Score=" + score + " Gift1 GameOverPlane Result=" + sprite + " Slider=1 level=1", Run("SetScore " + score + "\n160\n5")[^1]);
 		Assert.Equal(0, Shown("Move_Turn_Joystick", "New button"));
-		Assert.Equal(saved, PlayerPrefs.GetInt("highScore", 0));
+		Assert.Equal(score, PlayerPrefs.GetInt("highScore", 0));
 		Assert.Equal(1, Ads("interestial gameend"));
 	}
 	
@@ -90,7 +90,7 @@ public class JobTests {
 	
 	[Theory]
 	[InlineData("OnPausePress\nOnBackPress")]
-	[InlineData("Escape")]
+	[InlineData("OnPausePress\nEscape")]
 	public void BackToTheMenu(string lines)
 	{
 		Assert.Equal("level=0", Run(lines)[^1]);
