@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class TestSlider : MonoBehaviour
 {
-    public TestSlider()
-    {
-    }
-
     private void Start()
     {
     }
